@@ -274,6 +274,7 @@ namespace QFramework
             {
                 UIMgr.OpenPanel<UISignInPanel>();
             });
+            BtnGrowUp.onClick.AddListener(() => UIMgr.OpenPanel<UIGrowUpPanel>());
 
             EventMgr.Register((int)GlobalEnum.GameEvent.UpdateCoin, OnCoinChanged);
             EventMgr.Register<int, float>((int)GlobalEnum.GameEvent.OnUseSkill, OnUseSkill);

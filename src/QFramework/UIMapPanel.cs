@@ -120,8 +120,7 @@ namespace QFramework
 			child.Find("BtnOpen").GetComponent<Image>().sprite = isComplete ? UGUIAtlas.GetSprite(UGUIAtlas.AtlasType.Game, "banner") : UGUIAtlas.GetSprite(UGUIAtlas.AtlasType.Game, "banner_2");
 
 
-			// Listeners are added on every open without being removed, so a reused row carries one
-			// handler per earlier open.
+			child.GetComponent<Button>().onClick.RemoveAllListeners();
 			child.GetComponent<Button>().onClick.AddListener(() =>
 			{
 				if (isComplete)

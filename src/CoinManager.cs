@@ -1,0 +1,123 @@
+using System.Globalization;
+
+/// <summary>
+/// The lines coins are spent on: the three main lines of the main panel and the five minor lines of
+/// the grow-up panel.
+/// </summary>
+public enum UseCoinType
+{
+    main_carrierNum,
+    main_income,
+    main_speed,
+    minor_lineCount,
+    minor_lineupRate,
+    minor_beverage,
+    minor_speed,
+    minor_income,
+}
+
+public class CoinManager : BaseSingleton<CoinManager>
+{
+    /// <summary>
+    /// Listens for the main panel's upgrade events.
+    /// </summary>
+    public void Init()
+    {
+        EventMgr.Register((int)GlobalEnum.GameEvent.AddCarrier, () => Upgrade(UseCoinType.main_carrierNum));
+        EventMgr.Register((int)GlobalEnum.GameEvent.AddIncome, () => Upgrade(UseCoinType.main_income));
+        EventMgr.Register((int)GlobalEnum.GameEvent.AddSpeed, () => Upgrade(UseCoinType.main_speed));
+    }
+
+    public void AddCoin(int coin)
+    {
+        AddCoin(new BigDecimal(coin.ToString(CultureInfo.InvariantCulture)));
+    }
+
+    public void AddCoin(BigDecimal coin, bool playSound = true)
+    {
+        UserDataManager.instance.TotalCoin += coin;
+        if (playSound)
+        {
+            Common.PlaySoundEffect("Common:sound_golden");
+        }
+        EventMgr.Notify((int)GlobalEnum.GameEvent.UpdateCoin);
+        if (CheckIsMissionComplete())
+        {
+            EventMgr.Notify((int)GlobalEnum.GameEvent.MissionComplate);
+        }
+    }
+
+    /// <summary>
+    /// The next mission can be opened: it exists, and the level and coins reach what it asks.
+    /// </summary>
+    public bool CheckIsMissionComplete()
+    {
+        MissionTemplate next = MissionTemplate.Tem(UserDataManager.instance.CurMissionId + 1);
+        return next != null && UserDataManager.instance.Level >= next.level
+               && UserDataManager.instance.TotalCoin >= new BigDecimal(next.golden.ToString(CultureInfo.InvariantCulture));
+    }
+
+    /// <summary>
+    /// The cost of the line's next level: its MainTemplate row (main lines) or MinorTemplate row
+    /// (minor lines) at the line's current level. A cost of 0 marks the top of the table.
+    /// </summary>
+    public BigDecimal GetNeedCoin(UseCoinType type)
+    {
+        UserDataManager data = UserDataManager.instance;
+        float cost = 0;
+        switch (type)
+        {
+            case UseCoinType.main_carrierNum:
+                cost = MainTemplate.Tem(data.Main_carrierNum_lv).carriernum_godlen;
+                break;
+            case UseCoinType.main_income:
+                cost = MainTemplate.Tem(data.Main_income_lv).price_godlen;
+                break;
+            case UseCoinType.main_speed:
+                cost = MainTemplate.Tem(data.Main_speed_lv).speed_godlen;
+                break;
+            case UseCoinType.minor_lineCount:
+                cost = MinorTemplate.Tem(data.Minor_lineCount_lv).classify_godlen;
+                break;
+            case UseCoinType.minor_lineupRate:
+                cost = MinorTemplate.Tem(data.Minor_lineupRate_lv).rate_godlen;
+                break;
+            case UseCoinType.minor_beverage:
+                cost = MinorTemplate.Tem(data.Minor_beverage_lv).extra_price_godlen;
+                break;
+            case UseCoinType.minor_speed:
+                cost = MinorTemplate.Tem(data.Minor_speed_lv).extra_speed_godlen;
+                break;
+            case UseCoinType.minor_income:
+                cost = MinorTemplate.Tem(data.Minor_income_lv).extra_price_rise_godlen;
+                break;
+        }
+        return new BigDecimal(cost.ToString("0", CultureInfo.InvariantCulture));
+    }
+
+    public bool IsEnoughToBuy(UseCoinType type)
+    {
+        return UserDataManager.instance.TotalCoin >= GetNeedCoin(type);
+    }
+
+    /// <summary>
+    /// Spends the line's cost and raises its level.
+    /// </summary>
+    public void Upgrade(UseCoinType type)
+    {
+        UserDataManager data = UserDataManager.instance;
+        data.TotalCoin -= GetNeedCoin(type);
+        switch (type)
+        {
+            case UseCoinType.main_carrierNum: data.Main_carrierNum_lv++; break;
+            case UseCoinType.main_income: data.Main_income_lv++; break;
+            case UseCoinType.main_speed: data.Main_speed_lv++; break;
+            case UseCoinType.minor_lineCount: data.Minor_lineCount_lv++; break;
+            case UseCoinType.minor_lineupRate: data.Minor_lineupRate_lv++; break;
+            case UseCoinType.minor_beverage: data.Minor_beverage_lv++; break;
+            case UseCoinType.minor_speed: data.Minor_speed_lv++; break;
+            case UseCoinType.minor_income: data.Minor_income_lv++; break;
+        }
+        EventMgr.Notify((int)GlobalEnum.GameEvent.UpdateCoin);
+    }
+}

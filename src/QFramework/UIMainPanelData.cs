@@ -1,0 +1,6 @@
+namespace QFramework
+{
+    public class UIMainPanelData : UIPanelData
+    {
+    }
+}

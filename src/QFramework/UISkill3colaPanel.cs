@@ -1,0 +1,95 @@
+using UnityEngine;
+using UnityEngine.UI;
+using QFramework;
+
+namespace QFramework
+{
+	public class UISkill3colaPanelData : UIPanelData
+	{
+	}
+	/// <summary>
+	/// Cola skill: each use needs a watched video. The skill runs for Skill_Time seconds.
+	/// </summary>
+	public class UISkill3colaPanel : UIPanel
+	{
+		/// <summary>
+		/// Seconds the skill runs.
+		/// </summary>
+		private const float Skill_Time = 30f;
+
+		public const string NAME = "UISkill3colaPanel";
+		[SerializeField]
+		public UnityEngine.UI.Button BtnClose;
+		[SerializeField]
+		public UnityEngine.UI.Button BtnUse;
+		private UISkill3colaPanelData mPrivateData = null;
+
+		protected override void OnInit(IUIData uiData)
+		{
+			mData = uiData as UISkill3colaPanelData ?? new UISkill3colaPanelData();
+		}
+		protected override void OnOpen(IUIData uiData)
+		{
+		}
+
+		void UseSkill()
+		{
+			int skill = (int)GlobalEnum.Skill.ColaHand;
+			EventMgr.Notify<int, float>((int)GlobalEnum.GameEvent.OnUseSkill, skill, Skill_Time);
+			Timer.DelayCallBack(Skill_Time, args =>
+			{
+				EventMgr.Notify<int>((int)GlobalEnum.GameEvent.OnUseSkillEnd, skill);
+			});
+			CloseSelf();
+		}
+
+		protected override void RegisterUIEvent()
+		{
+			base.RegisterUIEvent();
+
+			BtnClose.onClick.AddListener(() =>
+			{
+				CloseSelf();
+			});
+			BtnUse.onClick.AddListener(() =>
+			{
+				AdsManager.ShowRewardAds(ERewardVideoType.GetAdsRewardInSkillCola, ok =>
+				{
+					if (ok)
+					{
+						UseSkill();
+					}
+				});
+			});
+		}
+		protected override void OnShow()
+		{
+		}
+		protected override void OnHide()
+		{
+		}
+		protected override void OnClose()
+		{
+		}
+		public UISkill3colaPanelData mData
+		{
+			get
+			{
+				return mPrivateData ?? (mPrivateData = new UISkill3colaPanelData());
+			}
+			set
+			{
+				mUIData = value;
+				mPrivateData = value;
+			}
+		}
+
+		protected override void ClearUIComponents()
+		{
+			BtnClose = null;
+			BtnUse = null;
+
+			mData = null;
+		}
+	}
+}
