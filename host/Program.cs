@@ -154,7 +154,9 @@ public static class Program
         Image image = node.gameObject.GetExistingComponent<Image>();
         if (image != null && image.sprite != null)
         {
-            line.Append(" [sprite ").Append(image.sprite.name).Append(']');
+            line.Append(" [sprite ").Append(image.sprite.texture != null
+                ? image.sprite.texture.width + "x" + image.sprite.texture.height + " texture"
+                : image.sprite.name).Append(']');
         }
         if (image != null && image.fillAmount < 1f)
         {

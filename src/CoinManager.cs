@@ -95,9 +95,13 @@ public class CoinManager : BaseSingleton<CoinManager>
         return new BigDecimal(cost.ToString("0", CultureInfo.InvariantCulture));
     }
 
+    /// <summary>
+    /// False at the top of the table (a cost of 0), where there is no next level to buy.
+    /// </summary>
     public bool IsEnoughToBuy(UseCoinType type)
     {
-        return UserDataManager.instance.TotalCoin >= GetNeedCoin(type);
+        BigDecimal cost = GetNeedCoin(type);
+        return cost > new BigDecimal("0") && UserDataManager.instance.TotalCoin >= cost;
     }
 
     /// <summary>

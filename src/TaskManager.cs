@@ -13,6 +13,7 @@ public class TaskManager : BaseSingleton<TaskManager>
     private List<TaskTemplate> dataCache;
     public void Init()
     {
+        GetCurTasks();
     }
     /// <summary>
     /// 获取当前父任务里面的可执行的子任务
