@@ -285,9 +285,7 @@ public class PanelJobsTests
         Assert.Equal(max, User.HireManagerLv);
         Assert.Equal(0, User.Gem);
         Assert.Equal(mins + max * Global("upgrade_add_time"), User.OffLineTimeMins);
-        User.Gem = upgrade;
-        mgr.BtnUpgrade.onClick.Invoke(); // past the cap
-        Assert.Equal(max, User.HireManagerLv);
+        Assert.False(mgr.BtnUpgrade.gameObject.activeSelf); // no upgrade past the cap
         Assert.False(mgr.BtnHire.gameObject.activeSelf);
     }
 

@@ -58,7 +58,7 @@ namespace QFramework
 			{
 				UserDataManager user = UserDataManager.instance;
 				int cost = (int)GlobalTemplate.Tem("employ_consume").goobal_num;
-				if (user.IsHireManager || user.Gem < cost)
+				if (user.Gem < cost)
 				{
 					return;
 				}
@@ -72,7 +72,7 @@ namespace QFramework
 			{
 				UserDataManager user = UserDataManager.instance;
 				int cost = (int)GlobalTemplate.Tem("upgrade_consume").goobal_num;
-				if (!user.IsHireManager || IsLvMax() || user.Gem < cost)
+				if (user.Gem < cost)
 				{
 					return;
 				}

@@ -114,7 +114,7 @@ namespace QFramework
 		void OnClickUpgrade(int index)
 		{
 			UseCoinType type = Upgrade_Types[index];
-			if (IsLock(Lock_Keys[index]) || IsLvMax(type) || !CoinManager.instance.IsEnoughToBuy(type))
+			if (IsLock(Lock_Keys[index]) || !CoinManager.instance.IsEnoughToBuy(type))
 			{
 				return;
 			}

@@ -21,15 +21,6 @@ namespace QFramework
 		public RectTransform Content;
 		private UITaskPanelData mPrivateData = null;
 
-		/// <summary>
-		/// Task key shown on each row, by row index. Row buttons read it when clicked.
-		/// </summary>
-		private readonly List<string> m_rowKeys = new List<string>();
-		/// <summary>
-		/// Rows below this index already carry their claim listener.
-		/// </summary>
-		private int m_boundRows = 0;
-
 		protected override void OnInit(IUIData uiData)
 		{
 			mData = uiData as UITaskPanelData ?? new UITaskPanelData();
@@ -42,11 +33,9 @@ namespace QFramework
 		void FlushTasks()
 		{
 			// A copy, because claiming edits the saved list.
-			m_rowKeys.Clear();
-			m_rowKeys.AddRange(TaskManager.instance.GetCurTasks());
-
+			List<string> keys = new List<string>(TaskManager.instance.GetCurTasks());
 			Transform template = Content.GetChild(0);
-			for (int i = 0; i < m_rowKeys.Count; i++)
+			for (int i = 0; i < keys.Count; i++)
 			{
 				Transform row;
 				if (i < Content.childCount) //复用
@@ -59,26 +48,10 @@ namespace QFramework
 					row.SetParent(Content);
 					row.localScale = Vector3.one;
 				}
-				// The listener reads the row's key at click time, so it is added once per row and
-				// a refresh never touches the listeners of the button being clicked.
-				if (i >= m_boundRows)
-				{
-					int index = i;
-					Button btnGet = row.Find("BtnGet").GetComponent<Button>();
-					btnGet.onClick.RemoveAllListeners();
-					btnGet.onClick.AddListener(() =>
-					{
-						if (index < m_rowKeys.Count)
-						{
-							GetReward(m_rowKeys[index]);
-						}
-					});
-					m_boundRows = i + 1;
-				}
 				row.gameObject.SetActive(true);
-				InitRow(row, m_rowKeys[i]);
+				InitRow(row, keys[i]);
 			}
-			for (int i = m_rowKeys.Count; i < Content.childCount; i++)
+			for (int i = keys.Count; i < Content.childCount; i++)
 			{
 				Content.GetChild(i).gameObject.SetActive(false);
 			}
@@ -90,19 +63,15 @@ namespace QFramework
 			int num = TaskManager.instance.GetNumByCondition(tem.execute_condition, tem.execute_id);
 			row.Find("Des").GetComponent<LocalizationText>().KeyString = tem.task_des.ToString();
 			row.Find("Progress").GetComponent<Text>().text = string.Format("{0}/{1}", num, tem.execute_value);
-			row.Find("BtnGet").gameObject.SetActive(num >= tem.execute_value);
-		}
-
-		void GetReward(string key)
-		{
-			TaskTemplate tem = TaskTemplate.Tem(key);
-			if (TaskManager.instance.GetNumByCondition(tem.execute_condition, tem.execute_id) < tem.execute_value)
+			Button btnGet = row.Find("BtnGet").GetComponent<Button>();
+			btnGet.gameObject.SetActive(num >= tem.execute_value);
+			btnGet.onClick.RemoveAllListeners();
+			btnGet.onClick.AddListener(() =>
 			{
-				return;
-			}
-			TaskManager.instance.TaskGetReward(key);
-			TaskManager.instance.CheckRed();
-			FlushTasks();
+				TaskManager.instance.TaskGetReward(key);
+				TaskManager.instance.CheckRed();
+				FlushTasks();
+			});
 		}
 
 		protected override void RegisterUIEvent()

@@ -58,7 +58,7 @@ namespace QFramework
 				AdsManager.ShowRewardAds(ERewardVideoType.GetAdsRewardInWelfare, ok =>
 				{
 					UserDataManager user = UserDataManager.instance;
-					if (ok && user.WelfareWatchAdsNum > 0)
+					if (ok)
 					{
 						CoinManager.instance.AddCoin(new BigDecimal(((int)GlobalTemplate.Tem("investor_value").goobal_num).ToString()));
 						user.WelfareWatchAdsNum--;
