@@ -8,12 +8,8 @@ using UnityEngine;
 /// </summary>
 public enum CardBuff
 {
-    customerPrice = 1,
-    customerSpeed = 2,
     firstFormulaRate = 3,
     curFormulaRate = 4,
-    offlineIncome = 5,
-    levelExp = 6,
 }
 
 public class CardManager : BaseSingleton<CardManager>

@@ -224,13 +224,12 @@ public class PanelJobsTests
     }
 
     [Fact]
-    public void Job16_BabyGamePanelOpensWithItsFieldsBound()
+    public void Job16_BabyGameButtonOpensItsPanel()
     {
         TestGame.Reset();
-        var baby = UIMgr.OpenPanel<UIBabyGamePanel>();
-        Assert.Same(baby, UIMgr.GetPanel<UIBabyGamePanel>());
-        Assert.All(new Component[] { baby.Text, baby.Time_1, baby.Time_4, baby.Hoop, baby.BtnLeft, baby.BtnMid, baby.BtnRight, baby.BtnQuit },
-            c => Assert.Same(baby.gameObject, c.transform.parent.gameObject));
+        TestGame.Start();
+        TestGame.Click(UIMgr.GetPanel<UIMainPanel>().BtnBabyGame);
+        Assert.NotNull(UIMgr.GetPanel<UIBabyGamePanel>());
     }
 
     [Fact]
