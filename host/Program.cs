@@ -84,7 +84,7 @@ public static class Program
                         break;
                 }
             }
-            catch (ArgumentException e)
+            catch (Exception e) when (e is ArgumentException || e is FormatException)
             {
                 Console.WriteLine(e.Message);
             }

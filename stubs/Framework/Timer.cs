@@ -41,10 +41,6 @@ public static class Timer
         timers.RemoveAll(timer => timer.Dead);
     }
 
-    // ---- Test hooks (not part of the framework's API) ----
-
-    public static bool HasTimer(string name) => timers.Exists(timer => timer.Name == name);
-
     /// <summary>Counts down every timer that existed when the tick began; a timer due more than once in dt fires that often.</summary>
     internal static void Tick(float dt)
     {

@@ -24,7 +24,6 @@ namespace UnityEngine
         public static IReadOnlyList<GameObject> Objects => objects;
 
         /// <summary>A snapshot of the live GameObjects that have no parent.</summary>
-        public static List<GameObject> Roots => objects.FindAll(go => go.transform.parent == null);
 
         /// <summary>
         /// One frame: Start (once) then Update on every enabled behaviour active in the hierarchy, in creation order;

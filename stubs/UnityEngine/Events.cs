@@ -11,7 +11,6 @@ namespace UnityEngine.Events
         private readonly List<UnityAction> listeners = new List<UnityAction>();
 
         /// <summary>Not part of Unity's API: how many runtime listeners are attached (for tests).</summary>
-        public int ListenerCount => listeners.Count;
 
         public void AddListener(UnityAction call) => listeners.Add(call);
 

@@ -122,7 +122,6 @@ namespace UnityEngine
 
         // ---- Host-facing (not part of Unity's API): lookups that never add anything ----
 
-        public IReadOnlyList<Component> Components => components;
 
         public T GetExistingComponent<T>() => (T)(object)GetExistingComponent(typeof(T));
 

@@ -107,20 +107,12 @@ namespace UnityEngine
 
         public static void SetInt(string key, int value) => Values[key] = "i:" + value.ToString(CultureInfo.InvariantCulture);
 
-        public static float GetFloat(string key, float defaultValue = 0f)
-        {
-            return TryGet(key, 'f', out string value) ? float.Parse(value, CultureInfo.InvariantCulture) : defaultValue;
-        }
-
-        public static void SetFloat(string key, float value) => Values[key] = "f:" + value.ToString("R", CultureInfo.InvariantCulture);
-
         public static string GetString(string key, string defaultValue = "") => TryGet(key, 's', out string value) ? value : defaultValue;
 
         public static void SetString(string key, string value) => Values[key] = "s:" + value;
 
         public static bool HasKey(string key) => Values.ContainsKey(key);
 
-        public static void DeleteAll() => Values.Clear();
 
         public static void Save()
         {

@@ -95,8 +95,6 @@ namespace UnityEngine
             siblings.Insert(Math.Clamp(index, 0, siblings.Count), this);
         }
 
-        public int GetSiblingIndex() => parentTransform == null ? 0 : parentTransform.children.IndexOf(this);
-
         // ---- Host-facing (not part of Unity's API): lookups that never add anything ----
 
         public IReadOnlyList<Transform> Children => children;
@@ -122,9 +120,6 @@ namespace UnityEngine
             }
             return current;
         }
-
-        /// <summary>Names from the root down, joined by '/'.</summary>
-        public string HierarchyPath => parentTransform == null ? name : parentTransform.HierarchyPath + "/" + name;
     }
 
     public class RectTransform : Transform

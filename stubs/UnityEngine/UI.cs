@@ -7,7 +7,6 @@ namespace UnityEngine.UI
 {
     public class Graphic : MonoBehaviour
     {
-        public Color color { get; set; } = Color.white;
         public Material material { get; set; }
     }
 
@@ -39,17 +38,6 @@ namespace UnityEngine.UI
 
     public class Slider : MonoBehaviour
     {
-        private float current;
-
-        public float minValue { get; set; }
-        public float maxValue { get; set; } = 1f;
-
-        /// <summary>Kept between minValue and maxValue, as in Unity.</summary>
-        public float value
-        {
-            get => Mathf.Clamp(current, minValue, maxValue);
-            set => current = value;
-        }
     }
 
     /// <summary>The host or a test clicks it with onClick.Invoke().</summary>
