@@ -55,7 +55,7 @@ public class CardManager : BaseSingleton<CardManager>
             card = new CardData { id = id };
             UserDataManager.instance.Cards.Add(card);
         }
-        AddChip(card, chip, 1);
+        Chip(card, chip)++;
 
         List<string> needList = GameCommon.StringToList_comma(fluid.chip_levelup_need_num);
         if (card.Level < fluid.level_max && card.Level < needList.Count)
@@ -64,13 +64,13 @@ public class CardManager : BaseSingleton<CardManager>
             bool isFull = true;
             for (int i = 1; i <= fluid.chip_num; i++)
             {
-                isFull &= GetChip(card, i) >= need;
+                isFull &= Chip(card, i) >= need;
             }
             if (isFull)
             {
                 for (int i = 1; i <= fluid.chip_num; i++)
                 {
-                    AddChip(card, i, -need);
+                    Chip(card, i) -= need;
                 }
                 card.Level++;
             }
@@ -101,27 +101,18 @@ public class CardManager : BaseSingleton<CardManager>
         return MissionTemplate.Tem(UserDataManager.instance.CurMissionId).exp * seconds / 60f;
     }
 
-    private static int GetChip(CardData card, int chip)
+    /// <summary>
+    /// The count of one of the card's chips, 1 to 5.
+    /// </summary>
+    private static ref int Chip(CardData card, int chip)
     {
         switch (chip)
         {
-            case 1: return card.Chip_1;
-            case 2: return card.Chip_2;
-            case 3: return card.Chip_3;
-            case 4: return card.Chip_4;
-            default: return card.Chip_5;
-        }
-    }
-
-    private static void AddChip(CardData card, int chip, int num)
-    {
-        switch (chip)
-        {
-            case 1: card.Chip_1 += num; break;
-            case 2: card.Chip_2 += num; break;
-            case 3: card.Chip_3 += num; break;
-            case 4: card.Chip_4 += num; break;
-            default: card.Chip_5 += num; break;
+            case 1: return ref card.Chip_1;
+            case 2: return ref card.Chip_2;
+            case 3: return ref card.Chip_3;
+            case 4: return ref card.Chip_4;
+            default: return ref card.Chip_5;
         }
     }
 }

@@ -58,39 +58,42 @@ public class CoinManager : BaseSingleton<CoinManager>
     }
 
     /// <summary>
+    /// The line's level, kept in UserDataManager.
+    /// </summary>
+    public ref int GetLevel(UseCoinType type)
+    {
+        UserDataManager data = UserDataManager.instance;
+        switch (type)
+        {
+            case UseCoinType.main_carrierNum: return ref data.Main_carrierNum_lv;
+            case UseCoinType.main_income: return ref data.Main_income_lv;
+            case UseCoinType.main_speed: return ref data.Main_speed_lv;
+            case UseCoinType.minor_lineCount: return ref data.Minor_lineCount_lv;
+            case UseCoinType.minor_lineupRate: return ref data.Minor_lineupRate_lv;
+            case UseCoinType.minor_beverage: return ref data.Minor_beverage_lv;
+            case UseCoinType.minor_speed: return ref data.Minor_speed_lv;
+            default: return ref data.Minor_income_lv;
+        }
+    }
+
+    /// <summary>
     /// The cost of the line's next level: its MainTemplate row (main lines) or MinorTemplate row
     /// (minor lines) at the line's current level. A cost of 0 marks the top of the table.
     /// </summary>
     public BigDecimal GetNeedCoin(UseCoinType type)
     {
-        UserDataManager data = UserDataManager.instance;
-        float cost = 0;
+        int level = GetLevel(type);
+        float cost;
         switch (type)
         {
-            case UseCoinType.main_carrierNum:
-                cost = MainTemplate.Tem(data.Main_carrierNum_lv).carriernum_godlen;
-                break;
-            case UseCoinType.main_income:
-                cost = MainTemplate.Tem(data.Main_income_lv).price_godlen;
-                break;
-            case UseCoinType.main_speed:
-                cost = MainTemplate.Tem(data.Main_speed_lv).speed_godlen;
-                break;
-            case UseCoinType.minor_lineCount:
-                cost = MinorTemplate.Tem(data.Minor_lineCount_lv).classify_godlen;
-                break;
-            case UseCoinType.minor_lineupRate:
-                cost = MinorTemplate.Tem(data.Minor_lineupRate_lv).rate_godlen;
-                break;
-            case UseCoinType.minor_beverage:
-                cost = MinorTemplate.Tem(data.Minor_beverage_lv).extra_price_godlen;
-                break;
-            case UseCoinType.minor_speed:
-                cost = MinorTemplate.Tem(data.Minor_speed_lv).extra_speed_godlen;
-                break;
-            case UseCoinType.minor_income:
-                cost = MinorTemplate.Tem(data.Minor_income_lv).extra_price_rise_godlen;
-                break;
+            case UseCoinType.main_carrierNum: cost = MainTemplate.Tem(level).carriernum_godlen; break;
+            case UseCoinType.main_income: cost = MainTemplate.Tem(level).price_godlen; break;
+            case UseCoinType.main_speed: cost = MainTemplate.Tem(level).speed_godlen; break;
+            case UseCoinType.minor_lineCount: cost = MinorTemplate.Tem(level).classify_godlen; break;
+            case UseCoinType.minor_lineupRate: cost = MinorTemplate.Tem(level).rate_godlen; break;
+            case UseCoinType.minor_beverage: cost = MinorTemplate.Tem(level).extra_price_godlen; break;
+            case UseCoinType.minor_speed: cost = MinorTemplate.Tem(level).extra_speed_godlen; break;
+            default: cost = MinorTemplate.Tem(level).extra_price_rise_godlen; break;
         }
         return new BigDecimal(cost.ToString("0", CultureInfo.InvariantCulture));
     }
@@ -109,19 +112,8 @@ public class CoinManager : BaseSingleton<CoinManager>
     /// </summary>
     public void Upgrade(UseCoinType type)
     {
-        UserDataManager data = UserDataManager.instance;
-        data.TotalCoin -= GetNeedCoin(type);
-        switch (type)
-        {
-            case UseCoinType.main_carrierNum: data.Main_carrierNum_lv++; break;
-            case UseCoinType.main_income: data.Main_income_lv++; break;
-            case UseCoinType.main_speed: data.Main_speed_lv++; break;
-            case UseCoinType.minor_lineCount: data.Minor_lineCount_lv++; break;
-            case UseCoinType.minor_lineupRate: data.Minor_lineupRate_lv++; break;
-            case UseCoinType.minor_beverage: data.Minor_beverage_lv++; break;
-            case UseCoinType.minor_speed: data.Minor_speed_lv++; break;
-            case UseCoinType.minor_income: data.Minor_income_lv++; break;
-        }
+        UserDataManager.instance.TotalCoin -= GetNeedCoin(type);
+        GetLevel(type)++;
         EventMgr.Notify((int)GlobalEnum.GameEvent.UpdateCoin);
     }
 }

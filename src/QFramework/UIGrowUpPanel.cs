@@ -77,7 +77,7 @@ namespace QFramework
 		void FlushUpgrade(Button btn, UseCoinType type, string lockKey)
 		{
 			btn.transform.Find("Lock").gameObject.SetActive(IsLock(lockKey));
-			btn.transform.Find("Level").GetComponent<Text>().text = GetLevel(type).ToString();
+			btn.transform.Find("Level").GetComponent<Text>().text = CoinManager.instance.GetLevel(type).ToString();
 			btn.transform.Find("NeedCoin").GetComponent<Text>().text = IsLvMax(type)
 				? "MAX"
 				: UnitConversion.StringDisplay(CoinManager.instance.GetNeedCoin(type).GetValue());
@@ -91,24 +91,6 @@ namespace QFramework
 		bool IsLvMax(UseCoinType type)
 		{
 			return CoinManager.instance.GetNeedCoin(type) <= new BigDecimal("0");
-		}
-
-		int GetLevel(UseCoinType type)
-		{
-			UserDataManager user = UserDataManager.instance;
-			switch (type)
-			{
-				case UseCoinType.minor_lineCount:
-					return user.Minor_lineCount_lv;
-				case UseCoinType.minor_lineupRate:
-					return user.Minor_lineupRate_lv;
-				case UseCoinType.minor_beverage:
-					return user.Minor_beverage_lv;
-				case UseCoinType.minor_speed:
-					return user.Minor_speed_lv;
-				default:
-					return user.Minor_income_lv;
-			}
 		}
 
 		void OnClickUpgrade(int index)
