@@ -287,6 +287,7 @@ public class CoreJobsTests
             Localization.GetCurrentLangageType(), settings.TextDropdownOn.text, main.TextAddQuantity.text));
 
         Assert.False(settings.Debug.gameObject.activeSelf);
+        Assert.All(new[] { settings.BtnCoin, settings.BtnGem, settings.BtnLevel, settings.BtnClear }, b => Assert.False(b.gameObject.activeInHierarchy));
         Array.ForEach(new[] { settings.BtnCoin, settings.BtnGem, settings.BtnLevel }, b => b.onClick.Invoke());
         Assert.Equal(("0", 0, 1), (Coins, ud.Gem, ud.Level));
         TestGame.Click(settings.BtnClose);
@@ -294,7 +295,7 @@ public class CoreJobsTests
         UnityEngine.Debug.isDebugBuild = true;
         TestGame.Click(main.BtnSetting);
         settings = UIMgr.GetPanel<UISettingPanel>();
-        Assert.True(settings.Debug.gameObject.activeSelf);
+        Assert.All(new[] { settings.BtnCoin, settings.BtnGem, settings.BtnLevel, settings.BtnClear }, b => Assert.True(b.gameObject.activeInHierarchy));
         Array.ForEach(new[] { settings.BtnCoin, settings.BtnGem, settings.BtnLevel }, TestGame.Click);
         Assert.True(ud.TotalCoin >= new BigDecimal("1000000000") && ud.Gem == 1000 && ud.Level > 10);
         TestGame.Click(settings.BtnClear);

@@ -12,12 +12,14 @@ namespace QFramework
         private const BindingFlags FieldFlags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
         /// <summary>
-        /// The only prefab layout the game's code relies on beyond names, made before binding:
-        /// UIMainPanel's three skill buttons are the children of Skill, in this order.
+        /// The prefab layout the game's code relies on beyond names, made before binding:
+        /// UIMainPanel's three skill buttons are the children of Skill, in this order;
+        /// UISettingPanel's four cheat buttons are the children of Debug, which hides them outside a debug build.
         /// </summary>
         private static readonly Dictionary<string, string[]> PrefabPaths = new Dictionary<string, string[]>
         {
             ["UIMainPanel"] = new[] { "Skill/BtnSkill1_money", "Skill/BtnSkill2_paper", "Skill/BtnSkill3_cola" },
+            ["UISettingPanel"] = new[] { "Debug/BtnCoin", "Debug/BtnGem", "Debug/BtnLevel", "Debug/BtnClear" },
         };
 
         private static readonly List<UIPanel> openPanels = new List<UIPanel>();
@@ -46,7 +48,6 @@ namespace QFramework
                     }
                 }
                 panel = (UIPanel)root.AddComponent(panelType, component => Bind((UIPanel)component));
-                panel.PanelLevel = level;
                 openPanels.Add(panel);
                 panel.Init(uiData);
             }
@@ -70,9 +71,6 @@ namespace QFramework
         public static T GetPanel<T>() where T : UIPanel => (T)GetPanel(typeof(T));
 
         // ---- Host-facing (not part of QFramework's API) ----
-
-        /// <summary>The open panels, in the order they were opened.</summary>
-        public static IReadOnlyList<UIPanel> OpenPanels => openPanels;
 
         public static UIPanel GetPanel(Type panelType) => openPanels.Find(p => p.GetType() == panelType);
 
