@@ -274,8 +274,14 @@ namespace QFramework
             {
                 UIMgr.OpenPanel<UISignInPanel>();
             });
-            BtnGrowUp.onClick.AddListener(() => UIMgr.OpenPanel<UIGrowUpPanel>());
-            BtnBabyGame.onClick.AddListener(() => UIMgr.OpenPanel<UIBabyGamePanel>());
+            BtnGrowUp.onClick.AddListener(() =>
+            {
+                UIMgr.OpenPanel<UIGrowUpPanel>();
+            });
+            BtnBabyGame.onClick.AddListener(() =>
+            {
+                UIMgr.OpenPanel<UIBabyGamePanel>();
+            });
 
             EventMgr.Register((int)GlobalEnum.GameEvent.UpdateCoin, OnCoinChanged);
             EventMgr.Register<int, float>((int)GlobalEnum.GameEvent.OnUseSkill, OnUseSkill);
