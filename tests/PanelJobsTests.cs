@@ -71,10 +71,14 @@ public class PanelJobsTests
 
         TestGame.Click(main.BtnWelfare);
         var welfare = UIMgr.GetPanel<UIWelfarePanel>();
-        for (int i = 0; i < 3; i++)
+        long coins = long.Parse(User.TotalCoin.GetValue()), value = Global("investor_value");
+        for (int i = 1; i <= 3; i++)
         {
             TestGame.Click(welfare.BtnWatch);
+            Assert.Equal((coins + value * i).ToString(), User.TotalCoin.GetValue());
+            Assert.Equal(3 - i, User.WelfareWatchAdsNum);
         }
+        Assert.Null(UIMgr.GetPanel<UIWelfarePanel>());
         Assert.Equal("01:00:00", label.text);
         Assert.False(Shown(main.BtnWelfare, "Red"));
         TestGame.Wait(61);
@@ -333,26 +337,6 @@ public class PanelJobsTests
         TestGame.Wait(30.5f);
         Assert.False(main.BtnSkill2_paper.gameObject.activeSelf);
         Assert.False(main.BtnSkill3_cola.gameObject.activeSelf);
-    }
-
-    [Fact]
-    public void Job15_WelfareVideosPayInvestorValueAndTheThirdStartsTheHour()
-    {
-        TestGame.Reset();
-        TestGame.Start();
-        var welfare = UIMgr.OpenPanel<UIWelfarePanel>();
-        int value = Global("investor_value");
-        for (int i = 1; i <= 3; i++)
-        {
-            Assert.Equal(0f, User.WelfareCDTime);
-            TestGame.Click(welfare.BtnWatch);
-            Assert.Equal((value * i).ToString(), User.TotalCoin.GetValue());
-            Assert.Equal(3 - i, User.WelfareWatchAdsNum);
-        }
-        Assert.Equal(3600f, User.WelfareCDTime);
-        Assert.Null(UIMgr.GetPanel<UIWelfarePanel>());
-        UIMgr.OpenPanel<UIWelfarePanel>().BtnWatch.onClick.Invoke();
-        Assert.Equal((value * 3).ToString(), User.TotalCoin.GetValue());
     }
 
     [Fact]
