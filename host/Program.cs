@@ -162,11 +162,6 @@ public static class Program
         {
             line.Append(" [fill ").Append(image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture)).Append(']');
         }
-        RawImage rawImage = node.gameObject.GetExistingComponent<RawImage>();
-        if (rawImage != null && rawImage.texture != null)
-        {
-            line.Append(" [texture ").Append(rawImage.texture.width).Append('x').Append(rawImage.texture.height).Append(']');
-        }
         if (node.gameObject.GetExistingComponent<Button>() != null)
         {
             line.Append(" (button)");

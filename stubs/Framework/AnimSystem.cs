@@ -6,7 +6,6 @@ using UnityEngine;
 public enum RepeatType
 {
     Once,
-    Loop,
     PingPang,
 }
 
@@ -26,7 +25,7 @@ public static class AnimSystem
 
     /// <summary>
     /// Moves go's localPosition from `from` (null: where it is now) to `to` over `time` seconds. Once stops at the end,
-    /// Loop starts again from `from`, PingPang goes there and back for ever. A new move replaces the object's previous one.
+    /// PingPang goes there and back for ever. A new move replaces the object's previous one.
     /// </summary>
     public static void UguiMove(GameObject go, Vector3? from, Vector3 to, float time = 0.5f, RepeatType loopType = RepeatType.Once)
     {
@@ -57,10 +56,6 @@ public static class AnimSystem
             {
                 moves.Remove(move);
                 t = 1f;
-            }
-            else if (move.Repeat == RepeatType.Loop)
-            {
-                t %= 1f;
             }
             else if (move.Repeat == RepeatType.PingPang)
             {

@@ -16,9 +16,7 @@ namespace QFramework
 
     public enum UILevel
     {
-        Bg,
         Common,
-        PopUI,
         Forward,
         Toast,
     }
@@ -30,9 +28,6 @@ namespace QFramework
     public abstract class UIPanel : UnityEngine.MonoBehaviour
     {
         protected IUIData mUIData;
-
-        /// <summary>Not part of QFramework's API: the level the panel was first opened at.</summary>
-        public UILevel PanelLevel { get; internal set; }
 
         protected virtual void ProcessMsg(int eventId, QMsg msg)
         {

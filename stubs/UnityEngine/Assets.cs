@@ -35,19 +35,17 @@ namespace UnityEngine
     public class Sprite : Object
     {
         public Texture2D texture { get; private set; }
-        public Rect rect { get; private set; }
-        public Vector2 pivot { get; private set; }
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {
-            return new Sprite { texture = texture, rect = rect, pivot = pivot, name = texture?.name };
+            return new Sprite { texture = texture, name = texture?.name };
         }
     }
 
     public class AudioClip : Object
     {
         /// <summary>Seconds; placeholders are 0 long, so a non-looping sound stops playing once time moves on.</summary>
-        public float length { get; set; }
+        public float length => 0f;
     }
 
     public class AudioSource : Behaviour
@@ -92,25 +90,15 @@ namespace UnityEngine
     {
         public Material(Shader shader)
         {
-            this.shader = shader;
             name = shader?.name;
         }
-
-        public Shader shader { get; set; }
     }
 
-    /// <summary>Holds the last Play call's arguments.</summary>
+    /// <summary>Plays nothing: there is no renderer.</summary>
     public class Animator : Behaviour
     {
-        public string CurrentState { get; private set; }
-        public int CurrentLayer { get; private set; }
-        public float CurrentNormalizedTime { get; private set; }
-
         public void Play(string stateName, int layer = -1, float normalizedTime = 0f)
         {
-            CurrentState = stateName;
-            CurrentLayer = layer;
-            CurrentNormalizedTime = normalizedTime;
         }
     }
 

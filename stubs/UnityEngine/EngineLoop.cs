@@ -1,5 +1,5 @@
 // Stand-in for Unity's player loop, driven by the console host and the tests (not part of Unity's API):
-// frames, held keys, quit/pause messages, end-of-frame destroys, and the registry of live objects.
+// frames, held keys, the quit message, end-of-frame destroys, and the registry of live objects.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -22,8 +22,6 @@ namespace UnityEngine
 
         /// <summary>Every live GameObject, in creation order.</summary>
         public static IReadOnlyList<GameObject> Objects => objects;
-
-        /// <summary>A snapshot of the live GameObjects that have no parent.</summary>
 
         /// <summary>
         /// One frame: Start (once) then Update on every enabled behaviour active in the hierarchy, in creation order;
@@ -65,14 +63,6 @@ namespace UnityEngine
                 Send(behaviour, "OnApplicationQuit");
             }
             PlayerPrefs.Save();
-        }
-
-        public static void Pause(bool paused)
-        {
-            foreach (MonoBehaviour behaviour in behaviours.ToArray())
-            {
-                Send(behaviour, "OnApplicationPause", paused);
-            }
         }
 
         /// <summary>Runs the pending destroys now (Step does this at the end of each frame).</summary>
@@ -192,20 +182,20 @@ namespace UnityEngine
         }
 
         /// <summary>Calls the named message method (private or public, on the type or a base type) if it has one, as Unity does.</summary>
-        private static void Send(MonoBehaviour behaviour, string message, params object[] args)
+        private static void Send(MonoBehaviour behaviour, string message)
         {
             Type type = behaviour.GetType();
             if (!messages.TryGetValue((type, message), out MethodInfo method))
             {
                 for (Type t = type; method == null && t != typeof(Component); t = t.BaseType)
                 {
-                    method = Array.Find(t.GetMethods(MethodFlags), m => m.Name == message && m.GetParameters().Length == args.Length);
+                    method = Array.Find(t.GetMethods(MethodFlags), m => m.Name == message && m.GetParameters().Length == 0);
                 }
                 messages[(type, message)] = method;
             }
             try
             {
-                method?.Invoke(behaviour, args);
+                method?.Invoke(behaviour, null);
             }
             catch (TargetInvocationException e) when (e.InnerException != null)
             {

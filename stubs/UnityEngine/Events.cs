@@ -10,8 +10,6 @@ namespace UnityEngine.Events
     {
         private readonly List<UnityAction> listeners = new List<UnityAction>();
 
-        /// <summary>Not part of Unity's API: how many runtime listeners are attached (for tests).</summary>
-
         public void AddListener(UnityAction call) => listeners.Add(call);
 
         /// <summary>Removes every listener equal to call (same method and target, so a method group matches), as Unity does.</summary>

@@ -40,8 +40,6 @@ namespace UnityEngine
         {
         }
 
-        internal Object ShallowCopy() => (Object)MemberwiseClone();
-
         public override string ToString() => name + " (" + GetType().Name + ")";
     }
 
@@ -122,7 +120,6 @@ namespace UnityEngine
 
         // ---- Host-facing (not part of Unity's API): lookups that never add anything ----
 
-
         public T GetExistingComponent<T>() => (T)(object)GetExistingComponent(typeof(T));
 
         public Component GetExistingComponent(Type type) => components.Find(type.IsInstanceOfType);
@@ -149,7 +146,7 @@ namespace UnityEngine
         public bool enabled { get; set; } = true;
     }
 
-    /// <summary>Awake, Start, Update, OnDestroy, OnApplicationQuit and OnApplicationPause are found by name and called by EngineLoop.</summary>
+    /// <summary>Awake, Start, Update, OnDestroy and OnApplicationQuit are found by name and called by EngineLoop.</summary>
     public class MonoBehaviour : Behaviour
     {
     }
@@ -169,15 +166,9 @@ namespace UnityEngine
             {
                 return CloneTree(go);
             }
-            if (original is Component component)
-            {
-                GameObject copy = CloneTree(component.gameObject);
-                return copy.components[component.gameObject.components.IndexOf(component)];
-            }
-            Object asset = original.ShallowCopy();
-            asset.destroyed = false;
-            asset.name = original.name + "(Clone)";
-            return asset;
+            var component = (Component)original;
+            GameObject copy = CloneTree(component.gameObject);
+            return copy.components[component.gameObject.components.IndexOf(component)];
         }
 
         private static GameObject CloneTree(GameObject original)

@@ -43,7 +43,6 @@ namespace UnityEngine
     public static class Application
     {
         private static string dataPath = Path.Combine(Path.GetTempPath(), "UnityStandIn", "persistent");
-        private static string cachePath;
 
         public static string persistentDataPath
         {
@@ -55,28 +54,27 @@ namespace UnityEngine
             set => dataPath = value;
         }
 
-        /// <summary>persistentDataPath + "/tmp" unless set.</summary>
+        /// <summary>persistentDataPath + "/tmp".</summary>
         public static string temporaryCachePath
         {
             get
             {
-                string path = cachePath ?? persistentDataPath + "/tmp";
+                string path = persistentDataPath + "/tmp";
                 Directory.CreateDirectory(path);
                 return path;
             }
-            set => cachePath = value;
         }
     }
 
     public static class Screen
     {
-        public static int width { get; set; } = 1080;
-        public static int height { get; set; } = 1920;
+        public static int width => 1080;
+        public static int height => 1920;
     }
 
     /// <summary>
     /// Kept in memory and written by Save (and EngineLoop.Quit) to "PlayerPrefs.txt" in persistentDataPath, a JSON object
-    /// whose values carry their kind: {"coins": "i:5", "volume": "f:0.5", "name": "s:Ann"}.
+    /// whose values carry their kind: {"coins": "i:5", "name": "s:Ann"}.
     /// Reloaded from the file whenever persistentDataPath has changed.
     /// </summary>
     public static class PlayerPrefs
@@ -112,7 +110,6 @@ namespace UnityEngine
         public static void SetString(string key, string value) => Values[key] = "s:" + value;
 
         public static bool HasKey(string key) => Values.ContainsKey(key);
-
 
         public static void Save()
         {

@@ -33,7 +33,6 @@ namespace UnityEngine.UI
 
     public class RawImage : Graphic
     {
-        public Texture texture { get; set; }
     }
 
     public class Slider : MonoBehaviour
