@@ -78,19 +78,15 @@ namespace QFramework
 		{
 			btn.transform.Find("Lock").gameObject.SetActive(IsLock(lockKey));
 			btn.transform.Find("Level").GetComponent<Text>().text = CoinManager.instance.GetLevel(type).ToString();
-			btn.transform.Find("NeedCoin").GetComponent<Text>().text = IsLvMax(type)
+			BigDecimal cost = CoinManager.instance.GetNeedCoin(type);
+			btn.transform.Find("NeedCoin").GetComponent<Text>().text = cost <= new BigDecimal("0")
 				? "MAX"
-				: UnitConversion.StringDisplay(CoinManager.instance.GetNeedCoin(type).GetValue());
+				: UnitConversion.StringDisplay(cost.GetValue());
 		}
 
 		bool IsLock(string lockKey)
 		{
 			return UserDataManager.instance.Level < GlobalTemplate.Tem(lockKey).goobal_num;
-		}
-
-		bool IsLvMax(UseCoinType type)
-		{
-			return CoinManager.instance.GetNeedCoin(type) <= new BigDecimal("0");
 		}
 
 		void OnClickUpgrade(int index)
