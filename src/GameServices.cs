@@ -31,17 +31,15 @@ public static class AdsManager
 }
 
 /// <summary>
-/// The guide mask's hole: Play puts it over the Target.
+/// The guide mask's hole over the Target. Drawing it is the renderer's work, and the host has none,
+/// so Play does nothing here.
 /// </summary>
 public class RectGuideCtrl : MonoBehaviour
 {
     public Image Target;
 
-    public Vector3 Center { get; private set; }
-
     public void Play()
     {
-        Center = Target.transform.position;
     }
 }
 
