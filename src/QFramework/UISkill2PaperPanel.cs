@@ -8,16 +8,11 @@ namespace QFramework
 	{
 	}
 	/// <summary>
-	/// Paper skill: the first use is free, later uses need a watched video. The skill runs for
-	/// Skill_Time seconds.
+	/// Paper skill: the first use is free, later uses need a watched video. GameCommon.UseSkill
+	/// runs it.
 	/// </summary>
 	public class UISkill2PaperPanel : UIPanel
 	{
-		/// <summary>
-		/// Seconds the skill runs.
-		/// </summary>
-		private const float Skill_Time = 30f;
-
 		public const string NAME = "UISkill2PaperPanel";
 		[SerializeField]
 		public UnityEngine.UI.Button BtnClose;
@@ -35,12 +30,7 @@ namespace QFramework
 
 		void UseSkill()
 		{
-			int skill = (int)GlobalEnum.Skill.PaperHand;
-			EventMgr.Notify<int, float>((int)GlobalEnum.GameEvent.OnUseSkill, skill, Skill_Time);
-			Timer.DelayCallBack(Skill_Time, args =>
-			{
-				EventMgr.Notify<int>((int)GlobalEnum.GameEvent.OnUseSkillEnd, skill);
-			});
+			GameCommon.UseSkill(GlobalEnum.Skill.PaperHand);
 			CloseSelf();
 		}
 

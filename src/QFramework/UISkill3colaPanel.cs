@@ -8,15 +8,10 @@ namespace QFramework
 	{
 	}
 	/// <summary>
-	/// Cola skill: each use needs a watched video. The skill runs for Skill_Time seconds.
+	/// Cola skill: each use needs a watched video. GameCommon.UseSkill runs it.
 	/// </summary>
 	public class UISkill3colaPanel : UIPanel
 	{
-		/// <summary>
-		/// Seconds the skill runs.
-		/// </summary>
-		private const float Skill_Time = 30f;
-
 		public const string NAME = "UISkill3colaPanel";
 		[SerializeField]
 		public UnityEngine.UI.Button BtnClose;
@@ -34,12 +29,7 @@ namespace QFramework
 
 		void UseSkill()
 		{
-			int skill = (int)GlobalEnum.Skill.ColaHand;
-			EventMgr.Notify<int, float>((int)GlobalEnum.GameEvent.OnUseSkill, skill, Skill_Time);
-			Timer.DelayCallBack(Skill_Time, args =>
-			{
-				EventMgr.Notify<int>((int)GlobalEnum.GameEvent.OnUseSkillEnd, skill);
-			});
+			GameCommon.UseSkill(GlobalEnum.Skill.ColaHand);
 			CloseSelf();
 		}
 
