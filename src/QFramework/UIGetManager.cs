@@ -46,6 +46,23 @@ namespace QFramework
 			TextInfo.text = string.Format(Localization.Get("7002"), (int)user.HireManagerLv, user.OffLineTimeMins);
 		}
 
+		/// <summary>
+		/// Spends the GlobalTemplate gem cost at costKey and adds the offline minutes at timeKey.
+		/// False, spending nothing, when the gems are short.
+		/// </summary>
+		bool Buy(string costKey, string timeKey)
+		{
+			UserDataManager user = UserDataManager.instance;
+			int cost = (int)GlobalTemplate.Tem(costKey).goobal_num;
+			if (user.Gem < cost)
+			{
+				return false;
+			}
+			user.Gem -= cost;
+			user.OffLineTimeMins += (int)GlobalTemplate.Tem(timeKey).goobal_num;
+			return true;
+		}
+
 		protected override void RegisterUIEvent()
 		{
 			base.RegisterUIEvent();
@@ -56,31 +73,21 @@ namespace QFramework
 			});
 			BtnHire.onClick.AddListener(() =>
 			{
-				UserDataManager user = UserDataManager.instance;
-				int cost = (int)GlobalTemplate.Tem("employ_consume").goobal_num;
-				if (user.Gem < cost)
+				if (Buy("employ_consume", "employ_add_time"))
 				{
-					return;
+					UserDataManager.instance.IsHireManager = true;
+					UserDataManager.instance.SaveUserData();
+					FlushManager();
 				}
-				user.Gem -= cost;
-				user.IsHireManager = true;
-				user.OffLineTimeMins += (int)GlobalTemplate.Tem("employ_add_time").goobal_num;
-				user.SaveUserData();
-				FlushManager();
 			});
 			BtnUpgrade.onClick.AddListener(() =>
 			{
-				UserDataManager user = UserDataManager.instance;
-				int cost = (int)GlobalTemplate.Tem("upgrade_consume").goobal_num;
-				if (user.Gem < cost)
+				if (Buy("upgrade_consume", "upgrade_add_time"))
 				{
-					return;
+					UserDataManager.instance.HireManagerLv += 1;
+					UserDataManager.instance.SaveUserData();
+					FlushManager();
 				}
-				user.Gem -= cost;
-				user.HireManagerLv += 1;
-				user.OffLineTimeMins += (int)GlobalTemplate.Tem("upgrade_add_time").goobal_num;
-				user.SaveUserData();
-				FlushManager();
 			});
 		}
 		protected override void OnShow()
