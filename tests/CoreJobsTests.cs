@@ -206,11 +206,8 @@ public class CoreJobsTests
         var album = UIMgr.OpenPanel<UICardPanel>();
         var keys = FluidTemplate.Lis().Select(t => t.key).Where(k => int.Parse(k) > 100).ToList();
         Assert.Equal(14, album.Content.childCount);
-        Transform Card(string key)
-        {
-            Transform row = album.Content.GetChild(keys.IndexOf(key));
-            return row.GetChild(row.childCount - 1); // the card's own jigsaw
-        }
+        Assert.All(album.Content.Children, row => Assert.Equal(1, row.childCount)); // its own jigsaw only
+        Transform Card(string key) => album.Content.GetChild(keys.IndexOf(key)).GetChild(0);
         string TextAt(Transform t, string path) => t.Find(path).GetComponent<Text>().text;
 
         Transform owned = Card("101");

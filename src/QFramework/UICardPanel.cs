@@ -21,8 +21,8 @@ namespace QFramework
             var content = Content;
             // The first child under Content is the template. Existing children are reused in
             // order, and clones of the template are made only when more entries remain than
-            // children.
-            Transform child = content.GetChild(0);
+            // children. They are cloned from a copy taken before the first child is filled.
+            Transform child = UnityEngine.Object.Instantiate(content.GetChild(0));
             int count = 0;
             foreach (var p in FluidTemplate.Lis())
             {
@@ -45,6 +45,7 @@ namespace QFramework
                     count++;
                 }
             }
+            UnityEngine.Object.Destroy(child.gameObject);
             // Opening the album clears the card red-dot indicator.
             EventMgr.Notify<bool>(EventTypes.FlushCardRed, false);
         }
@@ -107,9 +108,8 @@ namespace QFramework
                 jigsaw.sprite = UGUIAtlas.GetSprite(UGUIAtlas.AtlasType.Card, fluidTemplate.img_name + "_" + (i + 1));
                 jigsaw.SetNativeSize();
                 jigsaw.gameObject.SetActiveOptimize(!isLockTelephoneCard);
-                // needList[level] is read even at max level, so this indexes past the list when
-                // level equals its count.
-                var needNum = needList[level];
+                // At max level there is no next entry, so the last one is shown.
+                var needNum = needList[isLevelMax ? needList.Count - 1 : level];
                 // Fragment index i maps to Chip_1 through Chip_5. Without a card every count is 0.
                 var currentNum = card == null ? 0 : i == 0 ? card.Chip_1 : i == 1 ? card.Chip_2 : i == 2 ? card.Chip_3 : i == 3 ? card.Chip_4 : i == 4 ? card.Chip_5 : 0;
                 var isLack = currentNum < int.Parse(needNum);
@@ -150,6 +150,7 @@ namespace QFramework
 
         override protected void OnClose()
         {
+            UnityEngine.Object.Destroy(m_grayMaterial);
         }
     }
 }
