@@ -139,6 +139,11 @@ public class CoreJobsTests
         float played = ud.CumulativeTime;
         TestGame.Wait(3);
         Assert.InRange(ud.CumulativeTime - played, 2.9f, 3.1f);
+
+        UIMgr.ClosePanel<UIMainPanel>();
+        TestGame.Wait(0.1f);
+        Localization.SwitchLanguage("ch"); // a closed main panel no longer listens
+        CoinManager.instance.AddCoin(new BigDecimal("1"));
     }
 
     [Fact]

@@ -36,7 +36,8 @@ public class PanelJobsTests
         Assert.True(main.BtnSkill2_paper.gameObject.activeSelf);
         Assert.Equal(1, SkillsShown(main));
 
-        TestGame.Wait(40);
+        TestGame.Wait(160); // two more ticks while paper waits for its first use: it counts once
+        Assert.Equal(1, SkillsShown(main));
         TestGame.Click(main.BtnSkill2_paper);
         var paper = UIMgr.GetPanel<UISkill2PaperPanel>();
         Assert.NotNull(paper);

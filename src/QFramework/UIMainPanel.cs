@@ -136,7 +136,7 @@ namespace QFramework
             // After that, only OnMissionComplete turns it on.
             BtnMission.transform.Find("Red").gameObject.SetActive(BaseSingleton<CoinManager>.instance.CheckIsMissionComplete());
             OnLevelUp(BaseSingleton<UserDataManager>.instance.Level);
-            OnFlushCardRed(false);
+            OnFlushCardRed(BaseSingleton<UserDataManager>.instance.IsNewCardForRed);
             OnFlusSignInRed();
             BaseSingleton<TaskManager>.instance.CheckRed();
             // The task button's height depends on the AB test group.
@@ -737,6 +737,19 @@ namespace QFramework
 
         protected override void OnClose()
         {
+            EventMgr.Unregister((int)GlobalEnum.GameEvent.UpdateCoin, OnCoinChanged);
+            EventMgr.Unregister<int, float>((int)GlobalEnum.GameEvent.OnUseSkill, OnUseSkill);
+            EventMgr.Unregister<int>((int)GlobalEnum.GameEvent.OnUseSkillEnd, OnUseSkillEnd);
+            EventMgr.Unregister((int)GlobalEnum.GameEvent.MissionComplate, OnMissionComplete);
+            EventMgr.Unregister<bool>((int)GlobalEnum.GameEvent.OnFlushTaskRed, OnFlushTaskRed);
+            EventMgr.Unregister<bool>((int)GlobalEnum.GameEvent.OnFlushCardRed, OnFlushCardRed);
+            EventMgr.Unregister<string>((int)GlobalEnum.GameEvent.GuideNext, OnGuideNext);
+            EventMgr.Unregister<int>((int)GlobalEnum.GameEvent.LevelUp, OnLevelUp);
+            EventMgr.Unregister((int)GlobalEnum.GameEvent.FlushWelfare, FlushWelfare);
+            EventMgr.Unregister((int)GlobalEnum.GameEvent.OnCreateNewSkill, OnCreateNewSkill);
+            EventMgr.Unregister((int)GlobalEnum.GameEvent.OnFlushSignInRed, OnFlusSignInRed);
+
+            LocalizationManager.OnLocalize -= OnLocalize;
         }
 
         bool IsLvMax_CarrierNum()
@@ -801,8 +814,12 @@ namespace QFramework
                 }
 
                 go.transform.SetSiblingIndex(2);
+                // The paper skill may already be shown before the first free ad; it is not counted twice.
+                if (!go.activeSelf)
+                {
+                    m_cur_skillNum++;
+                }
                 go.gameObject.SetActiveOptimize(true);
-                m_cur_skillNum++;
 
                 // Guide step 4 is held back while the level-up panel is open, so the two overlays
                 // do not stack.
