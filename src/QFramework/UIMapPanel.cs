@@ -165,7 +165,7 @@ namespace QFramework
 		}
 		void Update()
 		{
-			if (Input.GetKey(KeyCode.V))
+			if (Input.GetKeyDown(KeyCode.V))
 			{
 				WJUtils.SetCaptureScreenParm(false, new Vector2(500, 500));
 				texture = WJUtils.CaptureScreen(false);

@@ -18,6 +18,7 @@ namespace UnityEngine
         private static readonly HashSet<MonoBehaviour> started = new HashSet<MonoBehaviour>();
         private static readonly List<Object> pendingDestroys = new List<Object>();
         private static readonly HashSet<KeyCode> heldKeys = new HashSet<KeyCode>();
+        private static readonly HashSet<KeyCode> lastHeldKeys = new HashSet<KeyCode>();
         private static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
 
         /// <summary>Every live GameObject, in creation order.</summary>
@@ -49,10 +50,12 @@ namespace UnityEngine
             Timer.Tick(dt);
             AnimSystem.Tick(dt);
             FlushDestroys();
+            lastHeldKeys.Clear();
+            lastHeldKeys.UnionWith(heldKeys);
             heldKeys.Clear();
         }
 
-        /// <summary>Input.GetKey(key) is true until the end of the next Step.</summary>
+        /// <summary>Holds the key until the end of the next Step; Input.GetKeyDown is true in the first of held Steps in a row.</summary>
         public static void HoldKey(KeyCode key) => heldKeys.Add(key);
 
         /// <summary>Sends OnApplicationQuit to every behaviour, then saves PlayerPrefs (as Unity does on quit).</summary>
@@ -87,6 +90,7 @@ namespace UnityEngine
             started.Clear();
             pendingDestroys.Clear();
             heldKeys.Clear();
+            lastHeldKeys.Clear();
             Time.deltaTime = 0f;
             Time.time = 0f;
             Timer.Reset();
@@ -101,6 +105,8 @@ namespace UnityEngine
         public static bool IsAlive(Object obj) => obj != null && !obj.destroyed;
 
         internal static bool IsKeyHeld(KeyCode key) => heldKeys.Contains(key);
+
+        internal static bool WasKeyHeld(KeyCode key) => lastHeldKeys.Contains(key);
 
         internal static void Register(GameObject go) => objects.Add(go);
 

@@ -24,7 +24,8 @@ namespace UnityEngine
     /// <summary>Keys are held through EngineLoop.HoldKey.</summary>
     public static class Input
     {
-        public static bool GetKey(KeyCode key) => EngineLoop.IsKeyHeld(key);
+        /// <summary>True only in the frame the key goes down, not while it stays held.</summary>
+        public static bool GetKeyDown(KeyCode key) => EngineLoop.IsKeyHeld(key) && !EngineLoop.WasKeyHeld(key);
     }
 
     /// <summary>Prints to the console; warnings and errors carry a prefix.</summary>
