@@ -141,8 +141,8 @@ public class CoreJobsTests
         Assert.InRange(ud.CumulativeTime - played, 2.9f, 3.1f);
 
         UIMgr.ClosePanel<UIMainPanel>();
-        TestGame.Wait(0.1f);
-        Localization.SwitchLanguage("ch"); // a closed main panel no longer listens
+        TestGame.Wait(61); // a closed main panel no longer shows skills or listens
+        Localization.SwitchLanguage("ch");
         CoinManager.instance.AddCoin(new BigDecimal("1"));
     }
 

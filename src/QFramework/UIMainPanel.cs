@@ -750,6 +750,7 @@ namespace QFramework
             EventMgr.Unregister((int)GlobalEnum.GameEvent.OnFlushSignInRed, OnFlusSignInRed);
 
             LocalizationManager.OnLocalize -= OnLocalize;
+            Timer.DestroyTimer("SkillCD");
         }
 
         bool IsLvMax_CarrierNum()
