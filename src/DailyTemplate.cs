@@ -23,13 +23,13 @@ public class DailyTemplate
 			str = str + key.ToString() + ":";
 		}
 		List<DailyTemplate> list = new List<DailyTemplate>();
-		foreach (var VARIABLE in msData)
+		foreach (var item in msData)
 		{
 			// Adding ':' to both sides makes the match stop at whole key parts. So Lis(1) matches
 			// "1" but not a key like "10".
-			if ((VARIABLE.Key + ":").StartsWith(str))
+			if ((item.Key + ":").StartsWith(str))
 			{
-				list.Add(VARIABLE.Value);
+				list.Add(item.Value);
 			}
 		}
 		return list;

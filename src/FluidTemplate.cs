@@ -33,11 +33,11 @@ public class FluidTemplate
 			str = str + key.ToString() + ":";
 		}
 		List<FluidTemplate> list = new List<FluidTemplate>();
-		foreach (var VARIABLE in msData)
+		foreach (var item in msData)
 		{
-			if ((VARIABLE.Key + ":").StartsWith(str))
+			if ((item.Key + ":").StartsWith(str))
 			{
-				list.Add(VARIABLE.Value);
+				list.Add(item.Value);
 			}
 		}
 		return list;

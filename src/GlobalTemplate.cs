@@ -23,11 +23,11 @@ public class GlobalTemplate
 			str = str + key.ToString() + ":";
 		}
 		List<GlobalTemplate> list = new List<GlobalTemplate>();
-		foreach (var VARIABLE in msData)
+		foreach (var item in msData)
 		{
-			if ((VARIABLE.Key + ":").StartsWith(str))
+			if ((item.Key + ":").StartsWith(str))
 			{
-				list.Add(VARIABLE.Value);
+				list.Add(item.Value);
 			}
 		}
 		return list;

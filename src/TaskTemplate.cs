@@ -24,11 +24,11 @@ public class TaskTemplate
 			str = str + key.ToString() + ":";
 		}
 		List<TaskTemplate> list = new List<TaskTemplate>();
-		foreach (var VARIABLE in msData)
+		foreach (var item in msData)
 		{
-			if ((VARIABLE.Key + ":").StartsWith(str))
+			if ((item.Key + ":").StartsWith(str))
 			{
-				list.Add(VARIABLE.Value);
+				list.Add(item.Value);
 			}
 		}
 		return list;
