@@ -137,9 +137,9 @@ namespace QFramework
             
         }
 
-        private void OnFlushCardRed(bool bo)
+        private void OnFlushCardRed(bool isRed)
         {
-            BtnCard.transform.Find("Red").gameObject.SetActive(bo);
+            BtnCard.transform.Find("Red").gameObject.SetActive(isRed);
         }
 
         private void FlushBtn()

@@ -137,7 +137,7 @@ namespace QFramework
             BtnMission.transform.Find("Red").gameObject.SetActive(BaseSingleton<CoinManager>.instance.CheckIsMissionComplete());
             OnLevelUp(BaseSingleton<UserDataManager>.instance.Level);
             OnFlushCardRed(BaseSingleton<UserDataManager>.instance.IsNewCardForRed);
-            OnFlusSignInRed();
+            OnFlushSignInRed();
             BaseSingleton<TaskManager>.instance.CheckRed();
             // The task button's height depends on the AB test group.
             if (AbTest.IsDifferentiation())
@@ -174,7 +174,6 @@ namespace QFramework
             base.RegisterUIEvent();
             BtnAddQuantity.onClick.AddListener(() =>
             {
-                MissionTemplate Tem = MissionTemplate.Tem(BaseSingleton<UserDataManager>.instance.CurMissionId);
                 // The upgrade event is sent only when the level is below the cap and CoinManager
                 // reports enough coins. The view is then refreshed at once.
                 if (!IsLvMax_CarrierNum() && BaseSingleton<CoinManager>.instance.IsEnoughToBuy(UseCoinType.main_carrierNum))
@@ -293,7 +292,7 @@ namespace QFramework
             EventMgr.Register<int>((int)GlobalEnum.GameEvent.LevelUp, OnLevelUp);
             EventMgr.Register((int)GlobalEnum.GameEvent.FlushWelfare, FlushWelfare);
             EventMgr.Register((int)GlobalEnum.GameEvent.OnCreateNewSkill, OnCreateNewSkill);
-            EventMgr.Register((int)GlobalEnum.GameEvent.OnFlushSignInRed, OnFlusSignInRed);
+            EventMgr.Register((int)GlobalEnum.GameEvent.OnFlushSignInRed, OnFlushSignInRed);
 
             LocalizationManager.OnLocalize += OnLocalize;
         }
@@ -330,7 +329,7 @@ namespace QFramework
             BtnShop.gameObject.SetActiveOptimize(level >= GlobalTemplate.Tem("store_lock_level").goobal_num);
             BtnCard.gameObject.SetActiveOptimize(level >= GlobalTemplate.Tem("card_lock_level").goobal_num);
             FlushWelfare();
-            OnFlusSignInRed();
+            OnFlushSignInRed();
             if (AbTest.IsDifferentiation())
             {
                 BtnSignIn.gameObject.SetActiveOptimize(level >= GlobalTemplate.Tem("bar_lock_level").goobal_num);
@@ -513,24 +512,24 @@ namespace QFramework
             }
         }
 
-        void OnFlushTaskRed(bool bo)
+        void OnFlushTaskRed(bool isRed)
         {
-            BtnTask.transform.Find("Red").gameObject.SetActive(bo);
+            BtnTask.transform.Find("Red").gameObject.SetActive(isRed);
         }
 
         /// <summary>
         /// Saves the flag on UserDataManager as well as on the red dot.
         /// </summary>
-        void OnFlushCardRed(bool bo)
+        void OnFlushCardRed(bool isRed)
         {
-            BaseSingleton<UserDataManager>.instance.IsNewCardForRed = bo;
-            BtnCard.transform.Find("Red").gameObject.SetActive(bo);
+            BaseSingleton<UserDataManager>.instance.IsNewCardForRed = isRed;
+            BtnCard.transform.Find("Red").gameObject.SetActive(isRed);
         }
 
         /// <summary>
         /// The red dot shows unless the last sign-in date is today.
         /// </summary>
-        void OnFlusSignInRed()
+        void OnFlushSignInRed()
         {
             bool isRed = !BaseSingleton<UserDataManager>.instance.IsToday(BaseSingleton<UserDataManager>.instance
                 .LastSignInDate);
@@ -649,9 +648,9 @@ namespace QFramework
             string re = string.Empty;
             try
             {
-                float h = (float) (second / 3600);
-                float m = (float) ((second % 3600) / 60);
-                float s = (float) ((second % 60));
+                float h = second / 3600;
+                float m = (second % 3600) / 60;
+                float s = second % 60;
                 if (h < 10)
                 {
                     re = re + ("0" + ((int) h).ToString());
@@ -699,7 +698,6 @@ namespace QFramework
         /// </summary>
         void FlushData()
         {
-            MissionTemplate Tem = MissionTemplate.Tem(BaseSingleton<UserDataManager>.instance.CurMissionId);
             TextAddQuantity.text = string.Format(Localization.Get("1104"),
                 BaseSingleton<UserDataManager>.instance.Main_carrierNum_lv);
             TextIncreaseIncome.text = string.Format(Localization.Get("1104"),
@@ -747,7 +745,7 @@ namespace QFramework
             EventMgr.Unregister<int>((int)GlobalEnum.GameEvent.LevelUp, OnLevelUp);
             EventMgr.Unregister((int)GlobalEnum.GameEvent.FlushWelfare, FlushWelfare);
             EventMgr.Unregister((int)GlobalEnum.GameEvent.OnCreateNewSkill, OnCreateNewSkill);
-            EventMgr.Unregister((int)GlobalEnum.GameEvent.OnFlushSignInRed, OnFlusSignInRed);
+            EventMgr.Unregister((int)GlobalEnum.GameEvent.OnFlushSignInRed, OnFlushSignInRed);
 
             LocalizationManager.OnLocalize -= OnLocalize;
             Timer.DestroyTimer("SkillCD");
@@ -783,11 +781,11 @@ namespace QFramework
             Timer.AddTimer(Skill_CD, false, 1, "SkillCD", SkillCallBack);
         }
 
-        void SkillCallBack(params object[] l_objs)
+        void SkillCallBack(params object[] args)
         {
             // Returns without re-arming the timer when all three skills are shown. RecycleSkill
             // restarts it once a slot frees up.
-            if (m_cur_skillNum >= 3)
+            if (m_cur_skillNum >= Skill_TotalNum)
             {
                 return;
             }
@@ -820,7 +818,7 @@ namespace QFramework
                 {
                     m_cur_skillNum++;
                 }
-                go.gameObject.SetActiveOptimize(true);
+                go.SetActiveOptimize(true);
 
                 // Guide step 4 is held back while the level-up panel is open, so the two overlays
                 // do not stack.

@@ -49,7 +49,7 @@ namespace QFramework
             TextMyCoin.text = UnitConversion.StringDisplay(BaseSingleton<UserDataManager>.instance.TotalCoin.GetValue());
             BtnGetManager.gameObject.SetActive(!BaseSingleton<UserDataManager>.instance.IsHireManager);
             // OffLineTimeMins is split into hours and minutes, so 150 shows as 2 and 30.
-            TextMaxTime.text = string.Format(Localization.Get("1129"), (int)(BaseSingleton<UserDataManager>.instance.OffLineTimeMins / 60), BaseSingleton<UserDataManager>.instance.OffLineTimeMins % 60);
+            TextMaxTime.text = string.Format(Localization.Get("1129"), BaseSingleton<UserDataManager>.instance.OffLineTimeMins / 60, BaseSingleton<UserDataManager>.instance.OffLineTimeMins % 60);
 
             // MinValue means no recorded leave time, so the panel closes without paying anything.
             if (BaseSingleton<UserDataManager>.instance.LastLeaveDate != DateTime.MinValue)
