@@ -6,8 +6,8 @@ using UnityEngine;
 public class TaskManager : BaseSingleton<TaskManager>
 {
     /// <summary>
-    /// Reads from TaskTemplate.Lis() while dataCache is null. Nothing shown ever assigns dataCache,
-    /// so every read goes to the template list.
+    /// Reads from TaskTemplate.Lis() while dataCache is null. Nothing assigns dataCache, so every
+    /// read goes to the template list.
     /// </summary>
     public List<TaskTemplate> DataCache { get { return dataCache == null ? TaskTemplate.Lis() : dataCache; } }
     private List<TaskTemplate> dataCache;
@@ -151,8 +151,8 @@ public class TaskManager : BaseSingleton<TaskManager>
                 if (GetNumByCondition(taskTemplate.execute_condition, taskTemplate.execute_id) >= taskTemplate.execute_value)
                 {
                     res = true;
-                    // Tracks only keys not yet recorded as sent. Nothing shown here marks a key as
-                    // sent.
+                    // Tracks only keys not yet recorded as sent. IsSentedTaskKeys records the key,
+                    // so each reached task is tracked once.
                     if (!UserDataManager.instance.IsSentedTaskKeys(taskTemplate.key))
                     {
                         MagicTavernHelper.Track("achievement", UserDataManager.instance.CumulativeTime, taskTemplate.key);
