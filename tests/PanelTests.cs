@@ -7,7 +7,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class PanelJobsTests
+public class PanelTests
 {
     const int GuideNext = (int)GlobalEnum.GameEvent.GuideNext;
     const int ExpToLevel5 = 10 + 40 + 90 + 180; // MissionLevelTemplate 1001-1004
@@ -23,7 +23,7 @@ public class PanelJobsTests
                                                    + c.Level * FluidTemplate.Tem(c.id).chip_num);
 
     [Fact]
-    public void Job04_SkillButtonsAppearEverySixtySecondsAndHoldWhileOneRuns()
+    public void SkillButtonsAppearEverySixtySecondsAndHoldWhileOneRuns()
     {
         TestGame.Reset();
         TestGame.Start();
@@ -58,7 +58,7 @@ public class PanelJobsTests
     }
 
     [Fact]
-    public void Job05_WelfareButtonShowsLabelThenCountdownThenRefills()
+    public void WelfareButtonShowsLabelThenCountdownThenRefills()
     {
         TestGame.Reset();
         TestGame.Start();
@@ -94,7 +94,7 @@ public class PanelJobsTests
     }
 
     [Fact]
-    public void Job07_GuideStepsShowTheirTextArrowAndChain()
+    public void GuideStepsShowTheirTextArrowAndChain()
     {
         string folder = TestGame.Reset();
         TestGame.SetAbGroup(true);
@@ -166,7 +166,7 @@ public class PanelJobsTests
     }
 
     [Fact]
-    public void Job09_KeyVCapturesTheScreenToATempPngAndShowsIt()
+    public void KeyVCapturesTheScreenToATempPngAndShowsIt()
     {
         TestGame.Reset();
         TestGame.Start();
@@ -184,7 +184,7 @@ public class PanelJobsTests
     }
 
     [Fact]
-    public void Job11_DrawsCostFreeThenFiftyThenFourHundredFiftyAndShowTheChip()
+    public void DrawsCostFreeThenFiftyThenFourHundredFiftyAndShowTheChip()
     {
         TestGame.Reset();
         TestGame.Start();
@@ -229,7 +229,7 @@ public class PanelJobsTests
     }
 
     [Fact]
-    public void Job16_BabyGameButtonOpensItsPanel()
+    public void BabyGameButtonOpensItsPanel()
     {
         TestGame.Reset();
         TestGame.Start();
@@ -238,7 +238,7 @@ public class PanelJobsTests
     }
 
     [Fact]
-    public void Job15_SignInGivesTheDaysGemsOncePerDay()
+    public void SignInGivesTheDaysGemsOncePerDay()
     {
         TestGame.Reset();
         TestGame.Start();
@@ -262,7 +262,7 @@ public class PanelJobsTests
     }
 
     [Fact]
-    public void Job15_ManagerHireThenUpgradesToTheCapForGems()
+    public void ManagerHireThenUpgradesToTheCapForGems()
     {
         TestGame.Reset();
         TestGame.Start();
@@ -294,7 +294,7 @@ public class PanelJobsTests
     }
 
     [Fact]
-    public void Job11_TenDrawShowsTenGiftsAndAddsTenChips()
+    public void TenDrawShowsTenGiftsAndAddsTenChips()
     {
         TestGame.Reset();
         TestGame.Start();
@@ -316,7 +316,7 @@ public class PanelJobsTests
     }
 
     [Fact]
-    public void Job15_SkillEndsThirtySecondsAfterUseAndPapersFirstUseIsFree()
+    public void SkillEndsThirtySecondsAfterUseAndPapersFirstUseIsFree()
     {
         TestGame.Reset();
         TestGame.Start();
@@ -341,7 +341,7 @@ public class PanelJobsTests
     }
 
     [Fact]
-    public void Job15_GrowUpSpendsTheMinorCostAboveItsLockLevel()
+    public void GrowUpSpendsTheMinorCostAboveItsLockLevel()
     {
         TestGame.Reset();
         TestGame.Start();
@@ -372,7 +372,7 @@ public class PanelJobsTests
     }
 
     [Fact]
-    public void Job08_OpeningTheNextMissionRecordsOnceEvenWithReusedRows()
+    public void OpeningTheNextMissionRecordsOnceEvenWithReusedRows()
     {
         TestGame.Reset();
         TestGame.Start();

@@ -10,7 +10,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class CoreJobsTests
+public class CoreTests
 {
     static bool Red(Component button) => button.transform.Find("Red").gameObject.activeSelf;
 
@@ -28,7 +28,7 @@ public class CoreJobsTests
     }
 
     [Fact]
-    public void Job01_StartOpensPanelsAndQuitKeepsLeaveTimeAndSave()
+    public void StartOpensPanelsAndQuitKeepsLeaveTimeAndSave()
     {
         string folder = TestGame.Reset();
         TestGame.Start();
@@ -65,7 +65,7 @@ public class CoreJobsTests
     [InlineData(typeof(SoundTemplate), "BGM:music_game", "Common", 7, 8)]
     [InlineData(typeof(StoreTemplate), "7", 1, 1, 7)]
     [InlineData(typeof(TaskTemplate), "4", 1, 1, 7)]
-    public void Job02_TablesFindRowsByKeyAndListByKeyPrefix(Type table, string key, object prefix, int listed, int total)
+    public void TablesFindRowsByKeyAndListByKeyPrefix(Type table, string key, object prefix, int listed, int total)
     {
         TestGame.Reset();
         object Call(string name, params object[] keys) => table.GetMethod(name).Invoke(null, new object[] { keys });
@@ -80,7 +80,7 @@ public class CoreJobsTests
     }
 
     [Fact]
-    public void Job03_MainLineUpgradeSpendsCoinsAndShowsMaxAtCap()
+    public void MainLineUpgradeSpendsCoinsAndShowsMaxAtCap()
     {
         TestGame.Reset();
         TestGame.Start();
@@ -108,7 +108,7 @@ public class CoreJobsTests
     }
 
     [Fact]
-    public void Job06_MainPanelOpensPanelsByLevelAndFollowsLanguageMusicAndTime()
+    public void MainPanelOpensPanelsByLevelAndFollowsLanguageMusicAndTime()
     {
         TestGame.Reset();
         TestGame.SetAbGroup(false);
@@ -147,7 +147,7 @@ public class CoreJobsTests
     }
 
     [Fact]
-    public void Job06_AbGroupShowsSignInAndCardDrawWithTheirRedDots()
+    public void AbGroupShowsSignInAndCardDrawWithTheirRedDots()
     {
         TestGame.Reset();
         TestGame.SetAbGroup(true);
@@ -173,7 +173,7 @@ public class CoreJobsTests
     }
 
     [Fact]
-    public void Job08_MapListsMissionsAndOpensTheNextOnceComplete()
+    public void MapListsMissionsAndOpensTheNextOnceComplete()
     {
         TestGame.Reset();
         TestGame.Start();
@@ -203,7 +203,7 @@ public class CoreJobsTests
     }
 
     [Fact]
-    public void Job10_AlbumShowsCardsLevelBuffChipsAndLocks103To110()
+    public void AlbumShowsCardsLevelBuffChipsAndLocks103To110()
     {
         TestGame.Reset();
         TestGame.Start();
@@ -233,7 +233,7 @@ public class CoreJobsTests
     }
 
     [Fact]
-    public void Job12_OfflineRewardCapsTimeAndPaysOnceThreeTimesOrTwiceAfterVideo()
+    public void OfflineRewardCapsTimeAndPaysOnceThreeTimesOrTwiceAfterVideo()
     {
         TestGame.Reset();
         TestGame.SetAbGroup(false);
@@ -264,7 +264,7 @@ public class CoreJobsTests
     }
 
     [Fact]
-    public void Job13_SettingsSwitchSoundMusicLanguageAndCheatsOnlyInDevelopmentBuild()
+    public void SettingsSwitchSoundMusicLanguageAndCheatsOnlyInDevelopmentBuild()
     {
         TestGame.Reset();
         TestGame.Start();
@@ -305,7 +305,7 @@ public class CoreJobsTests
     }
 
     [Fact]
-    public void Job14_TasksShowProgressClaimOpensChildrenAndRedDotTracksOnce()
+    public void TasksShowProgressClaimOpensChildrenAndRedDotTracksOnce()
     {
         TestGame.Reset();
         TestGame.Start();
