@@ -53,8 +53,7 @@ namespace QFramework
 				{
 					// Child 0 is the template row, so Group must hold at least one child before
 					// the panel opens.
-					var newTran = Instantiate(child);
-					tran = newTran.transform;
+					tran = Instantiate(child);
 					tran.SetParent(parent);
 					tran.localScale = Vector3.one;
 				}
