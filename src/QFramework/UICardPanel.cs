@@ -59,7 +59,7 @@ namespace QFramework
         {
             // Keys 103 to 110 inclusive are shown locked: no description, placeholder name "5015",
             // level badge and fragments hidden.
-            var isLockTelephoneCard = int.Parse(key) <= 110 && int.Parse(key) >= 103;
+            var isLockedCard = int.Parse(key) <= 110 && int.Parse(key) >= 103;
             var fluidTemplate = FluidTemplate.Tem(key);
             var card = CardManager.instance.GetCardById(int.Parse(fluidTemplate.key));
             GameObject jigsawGo = null;
@@ -87,9 +87,9 @@ namespace QFramework
             // the description shows the first level's value.
             level = Mathf.Min(fluidTemplate.level_max, level);
             descText.gameObject.SetActive(true);
-            descText.text = isLockTelephoneCard ? string.Empty : string.Format(CardManager.instance.GetBuffDes((CardBuff)fluidTemplate.effect_type),
+            descText.text = isLockedCard ? string.Empty : string.Format(CardManager.instance.GetBuffDes((CardBuff)fluidTemplate.effect_type),
                 int.Parse(GameCommon.StringToList_comma(fluidTemplate.effect_value)[level == 0 ? 1 : level]) / (fluidTemplate.effect_type == (int)CardBuff.curFormulaRate || fluidTemplate.effect_type == (int)CardBuff.firstFormulaRate ? 1000f : 100f));
-            nameText.KeyString = isLockTelephoneCard ? "5015" : fluidTemplate.name.ToString();
+            nameText.KeyString = isLockedCard ? "5015" : fluidTemplate.name.ToString();
             levelText.text = level.ToString();
             var needList = GameCommon.StringToList_comma(fluidTemplate.chip_levelup_need_num);
             // The max level is reached once the level reaches the count of chip_levelup_need_num
@@ -98,7 +98,7 @@ namespace QFramework
             levelText.gameObject.SetActiveOptimize(!isLevelMax);
             levelText.transform.parent.GetComponent<Image>().sprite = UGUIAtlas.GetSprite(UGUIAtlas.AtlasType.Card, level == 0 ? "tujiannew_level0" : isLevelMax ? "tujiannew_levelmax" : "tujiannew_level");
             levelText.transform.parent.GetComponent<Image>().SetNativeSize();
-            levelText.transform.parent.GetComponent<Image>().gameObject.SetActiveOptimize(!isLockTelephoneCard);
+            levelText.transform.parent.GetComponent<Image>().gameObject.SetActiveOptimize(!isLockedCard);
             iconImage.sprite = UGUIAtlas.GetSprite(UGUIAtlas.AtlasType.Card, fluidTemplate.img_name);
             iconImage.SetNativeSize();
 
@@ -107,7 +107,7 @@ namespace QFramework
                 Image jigsaw = iconImage.transform.GetChild(i).GetComponent<Image>();
                 jigsaw.sprite = UGUIAtlas.GetSprite(UGUIAtlas.AtlasType.Card, fluidTemplate.img_name + "_" + (i + 1));
                 jigsaw.SetNativeSize();
-                jigsaw.gameObject.SetActiveOptimize(!isLockTelephoneCard);
+                jigsaw.gameObject.SetActiveOptimize(!isLockedCard);
                 // At max level there is no next entry, so the last one is shown.
                 var needNum = needList[isLevelMax ? needList.Count - 1 : level];
                 // Fragment index i maps to Chip_1 through Chip_5. Without a card every count is 0.
@@ -123,7 +123,7 @@ namespace QFramework
             // Only the 4-fragment layout has a NotOpen overlay to toggle.
             if (fluidTemplate.chip_num == 4)
             {
-                spawnGo.transform.Find("Frame/NotOpen").gameObject.SetActiveOptimize(isLockTelephoneCard);
+                spawnGo.transform.Find("Frame/NotOpen").gameObject.SetActiveOptimize(isLockedCard);
             }
         }
 
